@@ -148,6 +148,28 @@ namespace Ruthenium
 			}
 			return -1;
 		}
+		void shira(){
+			int i,j,k,t,c;
+			//空きセルは全ての数字が候補
+			for(i=0;i<81;i++){
+				for(j=0;j<9;j++){
+					yoso[i,j]=mon[i]==0;
+				}
+			}
+			//type:0,行 1,列 2,ブロック 3,色
+			for(t=0;t<4;t++){
+				for(i=0;i<9;i++){
+					if(t==3&&!iscolorok(i))continue;
+					for(j=0;j<9;j++){
+						c=getnum(t,i,j);
+						if(mon[c]==0)continue;
+						for(k=0;k<9;k++){
+							yoso[getnum(t,i,k),mon[c]-1]=false;
+						}
+					}
+				}
+			}
+		}
 		private void nampla_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			Graphics g=e.Graphics;
