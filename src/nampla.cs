@@ -320,12 +320,11 @@ namespace Ruthenium
 			if(r.Width>r.Height)r.Width=r.Height;
 			
 			int cx,cy;
-			// 6 equals the Inflate margin, which is r.Left and r.Top. Integer division sends
-			// clicks just left of or above the grid to cell 0.
+			// 6 equals the Inflate margin, which is r.Left and r.Top.
 			cx=(e.X-6)/(r.Width/9);
 			cy=(e.Y-6)/(r.Height/9);
 
-			if(cx>=0&&cx<9&&cy>=0&&cy<9){
+			if(e.X>=6&&cx<9&&e.Y>=6&&cy<9){
 				if(e.Button==MouseButtons.Left){
 					//左クリック
 					//選択されている色の場合
@@ -358,7 +357,7 @@ namespace Ruthenium
 			cx=(e.X-r.Right-16)/(r.Width/10);
 			cy=(e.Y-6)/(r.Height/10);
 
-			if(cx>=0&&cx<2&&cy>=0&&cy<10){
+			if(e.X>=r.Right+16&&cx<2&&e.Y>=6&&cy<10){
 				// Palette column 0 (0-9) selects a digit to enter and column 1 (10-19) selects a
 				// region colour. The value to store is select%10.
 				select=cy+cx*10;

@@ -65,4 +65,18 @@ public class NamplaTests
 		Assert.Equal(0, p.moc[40]);
 		Assert.True(p.yoso[80, 6]);
 	}
+
+	[Fact]
+	public void clicks_beside_grid_or_palette_land_nowhere()
+	{
+		var p = new pad();
+		p.pick(0, 2);
+		p.click(308, 125, MouseButtons.Left); // right part of cell (8,3), left of the palette
+		Assert.Equal(2, p.mon[35]);
+		Assert.Equal(2, p.select);
+		p.click(3, 125, MouseButtons.Left);   // left margin of row 3
+		Assert.Equal(0, p.mon[27]);
+		p.click(343, 3, MouseButtons.Left);   // above the palette
+		Assert.Equal(2, p.select);
+	}
 }
