@@ -193,6 +193,7 @@ namespace Ruthenium
 				cel = new Rectangle(r.Left+r.Width/9*(i%9),r.Top+r.Height/9*(i/9),r.Width/9,r.Height/9);	
 				brush=new SolidBrush(cols[moc[i]]);
 				g.FillRectangle(brush,cel);
+				brush.Dispose();
 			}
 
 			Pen pen;
@@ -207,6 +208,7 @@ namespace Ruthenium
 
 			//Blockの枠
 
+			pen.Dispose();
 			pen=new Pen(Color.Black,2.0f);
 			for(i=0;i<(3+1);i++){
 				g.DrawLine(pen,r.Left,r.Top+r.Height/9*i*3,r.Right,r.Top+r.Height/9*i*3);
@@ -262,6 +264,7 @@ namespace Ruthenium
 							g.DrawString(ss,font,new SolidBrush(Color.White),px+1,py);
 							g.DrawString(ss,font,new SolidBrush(Color.White),px-1,py);
 							g.DrawString(ss,font,new SolidBrush(Color.Red)  ,px  ,py);
+							font.Dispose();
 
 						}
 					}else{
@@ -281,12 +284,14 @@ namespace Ruthenium
 			brush=new SolidBrush(Color.White);
 			// Height is r.Height/10*10, so it matches the rounded row height of the palette.
 			g.FillRectangle(brush,r.Right+16,r.Top,r.Width/10,r.Height/10*10);
+			brush.Dispose();
 
 			for(i=0;i<10;i++){
 				brush=new SolidBrush(cols[i]);
 				rl=r.Right+16+r.Width/10;
 				rt=r.Top +r.Height/10 * i;
 				g.FillRectangle(brush,rl,rt,r.Width/10,r.Height/10);
+				brush.Dispose();
 				if(i!=0){
 					rl=r.Right+16;
 					g.DrawString(""+i,new Font("Impact",24),new SolidBrush(Color.Blue),rl+2,rt-4);
@@ -304,10 +309,12 @@ namespace Ruthenium
 			
 			//選択中
 
+			pen.Dispose();
 			pen=new Pen(Color.Red,3.0f);
 			// select/10 gives the palette column and select%10 gives the row.
 			g.DrawRectangle(pen,r.Right+16+r.Width/10*(select/10),
 				r.Top +r.Height/10 * (select%10),r.Width/10,r.Height/10);
+			pen.Dispose();
 
 		}
 
@@ -386,6 +393,7 @@ namespace Ruthenium
 			if(cx>=0&&cx<9&&cy>=0&&cy<9){
 				string s=""+cx+","+cy;
 			}
+			g.Dispose();
 		}
 
 
