@@ -327,11 +327,10 @@ namespace Ruthenium
 			if(r.Width>r.Height)r.Width=r.Height;
 			
 			int cx,cy;
-			// 6 equals the Inflate margin, which is r.Left and r.Top.
-			cx=(e.X-6)/(r.Width/9);
-			cy=(e.Y-6)/(r.Height/9);
+			cx=(e.X-r.Left)/(r.Width/9);
+			cy=(e.Y-r.Top)/(r.Height/9);
 
-			if(e.X>=6&&cx<9&&e.Y>=6&&cy<9){
+			if(e.X>=r.Left&&cx<9&&e.Y>=r.Top&&cy<9){
 				if(e.Button==MouseButtons.Left){
 					//左クリック
 					//選択されている色の場合
@@ -362,9 +361,9 @@ namespace Ruthenium
 
 			//色の選択
 			cx=(e.X-r.Right-16)/(r.Width/10);
-			cy=(e.Y-6)/(r.Height/10);
+			cy=(e.Y-r.Top)/(r.Height/10);
 
-			if(e.X>=r.Right+16&&cx<2&&e.Y>=6&&cy<10){
+			if(e.X>=r.Right+16&&cx<2&&e.Y>=r.Top&&cy<10){
 				// Palette column 0 (0-9) selects a digit to enter and column 1 (10-19) selects a
 				// region colour. The value to store is select%10.
 				select=cy+cx*10;
@@ -387,8 +386,8 @@ namespace Ruthenium
 			if(r.Width>r.Height)r.Width=r.Height;
 			
 			int cx,cy;
-			cx=(e.X-6)/(r.Width/9);
-			cy=(e.Y-6)/(r.Height/9);
+			cx=(e.X-r.Left)/(r.Width/9);
+			cy=(e.Y-r.Top)/(r.Height/9);
 
 			if(cx>=0&&cx<9&&cy>=0&&cy<9){
 				string s=""+cx+","+cy;
